@@ -120,9 +120,7 @@ public class Jump : InputAction, IInputAction
         // Only downward input dives; zero or positive values do nothing.
         if (value < 0)
         {
-            // Adds the current x velocity to itself each frame, so horizontal speed also grows
-            // while diving.
-            _rigidbody.velocity += new Vector2(_rigidbody.velocity.x, value * jumpForce) * Time.deltaTime;
+            _rigidbody.velocity += new Vector2(0, value * jumpForce) * Time.deltaTime;
             print("trying to dive");
         }
     }
