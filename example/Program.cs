@@ -113,7 +113,7 @@ sound.PlayTransformSuper();
 sound.PlaySceaming();
 
 Console.WriteLine("== music fade-out");
-scene.player1.gameObject.GetComponent<Rigidbody2D>().Separate(scene.ground);
+body.Separate(scene.ground);
 scene.player2.gameObject.GetComponent<Rigidbody2D>().Separate(scene.ground);
 sound.StopBackground();
 while (sound.backgroundSource.isPlaying)

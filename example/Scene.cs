@@ -12,8 +12,6 @@ public class Scene
     public PlayerController player1;
     public PlayerController player2;
     public GameObject hidden;
-    public ShowOnStartup showOnStartup;
-    public SoundManager soundManager;
 
     public Scene()
     {
@@ -24,10 +22,10 @@ public class Scene
 
         hidden = new GameObject("hidden");
         hidden.SetActive(false);
-        showOnStartup = new GameObject("startup").AddComponent<ShowOnStartup>();
+        ShowOnStartup showOnStartup = new GameObject("startup").AddComponent<ShowOnStartup>();
         showOnStartup.target = hidden;
 
-        soundManager = new GameObject("sound manager").AddComponent<SoundManager>();
+        SoundManager soundManager = new GameObject("sound manager").AddComponent<SoundManager>();
         soundManager.soundSource = new GameObject("sound").AddComponent<AudioSource>();
         soundManager.menuSource = new GameObject("menu").AddComponent<AudioSource>();
         soundManager.backgroundSource = new GameObject("background").AddComponent<AudioSource>();
