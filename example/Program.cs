@@ -121,7 +121,6 @@ while (sound.backgroundSource.isPlaying)
     Engine.Frame(0.1f);
     Console.WriteLine("background volume " + sound.backgroundSource.volume);
 }
-sound.RevertVolume();
 sound.PlayBackground();
 
 void Velocity(string what)

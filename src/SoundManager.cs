@@ -400,6 +400,9 @@ public class SoundManager : MonoBehaviour
 
     public void PlayBackground()
     {
+        // Ends a fade still running and restores the volume a fade left near 0.
+        StopAllCoroutines();
+        this.ApplyVolume();
         backgroundSource.Play();
     }
 
@@ -422,8 +425,7 @@ public class SoundManager : MonoBehaviour
             yield return null;
         }
 
-        // After stopping, the source volume stays near 0; PlayBackground does not restore it,
-        // ApplyVolume or RevertVolume must.
+        // After stopping, the source volume stays near 0 until PlayBackground restores it.
         backgroundSource.Stop();
     }
 

@@ -97,6 +97,11 @@ namespace UnityEngine
             }
         }
 
+        public void StopAllCoroutines()
+        {
+            coroutines.Clear();
+        }
+
         internal void ResumeCoroutines()
         {
             foreach (IEnumerator routine in coroutines.ToArray())

@@ -90,7 +90,7 @@ public class SoundTests : SceneTest
     }
 
     [Fact]
-    public void StopBackgroundFadesOverFramesThenStops()
+    public void StopBackgroundFadesOverFramesThenStopsAndPlayBackgroundRestoresTheVolume()
     {
         Assert.True(sound.backgroundSource.isPlaying);
         sound.StopBackground();
@@ -103,6 +103,12 @@ public class SoundTests : SceneTest
         Assert.Equal((0f, 5), (sound.backgroundSource.volume, frames));
 
         sound.PlayBackground();
-        Assert.True(sound.backgroundSource.isPlaying);
+        Assert.Equal((true, 1f), (sound.backgroundSource.isPlaying, sound.backgroundSource.volume));
+
+        sound.StopBackground();
+        Engine.Frame(0.25f);
+        sound.PlayBackground();
+        Engine.Frame(0.25f);
+        Assert.Equal((true, 1f), (sound.backgroundSource.isPlaying, sound.backgroundSource.volume));
     }
 }
