@@ -294,10 +294,10 @@ public class SoundManager : MonoBehaviour
     private void ApplyVolume()
     {
         // Final source volume is a product, e.g. master 0.5, sfx 0.8, music 0.5 gives background
-        // 0.2 and effects 0.4.
+        // 0.25 and effects 0.4.
         this.SetAudioSourceVolume(this.soundSource, this.masterVolume * this.sfxVolume);
-        // Background and menu use all three factors, so lowering sfx also quiets music.
-        this.SetAudioSourceVolume(this.backgroundSource, this.masterVolume * this.sfxVolume * this.musicVolume);
+        // Background music leaves out sfx; menu uses all three factors.
+        this.SetAudioSourceVolume(this.backgroundSource, this.masterVolume * this.musicVolume);
         // NOTE: Screaming should not be affected by music volume.
         this.SetAudioSourceVolume(this.screamingSource, this.masterVolume * this.sfxVolume);
         this.SetAudioSourceVolume(this.menuSource, this.masterVolume * this.sfxVolume * this.musicVolume);

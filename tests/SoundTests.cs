@@ -58,7 +58,7 @@ public class SoundTests : SceneTest
         sound.SetMasterVolume(0.5f);
         sound.SetSFXVolume(0.8f);
         sound.SetMusicVolume(0.5f);
-        Assert.Equal((0.4f, 0.4f, 0.2f), (sound.soundSource.volume, sound.screamingSource.volume,
+        Assert.Equal((0.4f, 0.4f, 0.25f), (sound.soundSource.volume, sound.screamingSource.volume,
             sound.backgroundSource.volume));
     }
 
